@@ -1,0 +1,242 @@
+using ValriRex.Client.ServiceAuth;
+using ValriRex.Shared.Models.RequestFeatures;
+using ValriRex.Shared.Models.Sites;
+using System.Net;
+using System.Net.Http.Json;
+
+namespace ValriRex.Services.ClientDataService
+{
+    /// <summary>
+    /// Client for the admin route setup API; the lookups have public and admin variants.
+    /// </summary>
+    public class SetupAdminRouteService : ISetupAdminRouteService
+    {
+        #region Fields
+
+        private TellerioHttpClient<SetupAdminRouteDTO> httpClient;
+        private IStateManagment stateManagment;
+        private const string ApiAddress = "api/SetupAdminRoute";
+
+        #endregion Fields
+
+        #region Constructors
+
+        public SetupAdminRouteService(TellerioHttpClient<SetupAdminRouteDTO> _httpClient, IStateManagment _stateManagment)
+        {
+            this.httpClient = _httpClient;
+            this.stateManagment = _stateManagment;
+        }
+
+        #endregion Constructors
+
+        #region Methods
+        public async Task<long> GetCount()
+        {
+            try
+            {
+                // "Count" and "AdminCount" are separate server routes and can return different
+                // totals.
+                return await httpClient.GetCountAsync($"{ApiAddress}/Count");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        public async Task<long> GetAdminCount()
+        {
+            try
+            {
+                return await httpClient.GetCountAsync($"{ApiAddress}/AdminCount");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+    
+        public async Task<List<SetupAdminRouteDTO>> GetAll()
+        {
+            try
+            {
+                // With no state manager, GetAll and the other list calls below return an empty
+                // list without calling the server.
+                if (stateManagment == null)
+                {
+                    return await Task.FromResult(new List<SetupAdminRouteDTO>());
+                }
+                return await httpClient.GetListAsync($"{ApiAddress}/GetAll");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }    
+        public async Task<List<SetupAdminRouteDTO>> GetAllActive()
+        {
+            try
+            {
+                if (stateManagment == null)
+                {
+                    return await Task.FromResult(new List<SetupAdminRouteDTO>());
+                }
+                return await httpClient.GetListAsync($"{ApiAddress}/GetAllActive");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        public async Task<List<SetupAdminRouteDTO>> GetAllWithPagesAsync(PagingParameter pagingInvoiceParameter)
+        {
+            try
+            {
+                if (stateManagment == null)
+                {
+                    return await Task.FromResult(new List<SetupAdminRouteDTO>());
+                }
+                string queryString = pagingInvoiceParameter.ToQueryString;
+                // The route is spelled "GetAllWithPageing" and must match the server's spelling
+                // exactly.
+                return await httpClient.GetListAsync($"{ApiAddress}/GetAllWithPageing?{queryString}");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        public async Task<List<SetupAdminRouteDTO>> GetAllActiveWithPagesAsync(PagingParameter pagingInvoiceParameter)
+        {
+            try
+            {
+                if (stateManagment == null)
+                {
+                    return await Task.FromResult(new List<SetupAdminRouteDTO>());
+                }
+                string queryString = pagingInvoiceParameter.ToQueryString;
+
+                return await httpClient.GetListAsync($"{ApiAddress}/GetAllActiveWithPageing?{queryString}");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        /// <summary>
+        /// Unlike the other list calls, this one has no state-manager guard and always calls the
+        /// server.
+        /// </summary>
+        public async Task<List<SetupAdminRouteDTO>> AdminGetAllWithPages(PagingParameter pagingInvoiceParameter)
+        {
+            try
+            {
+                string queryString = pagingInvoiceParameter.ToQueryString;
+
+                return await httpClient.GetListAsync($"{ApiAddress}/AdminGetAll?{queryString}");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        public async Task<SetupAdminRouteDTO> GetByIdAsync(long id)
+        {
+            try
+            {
+                string queryString = "";
+                queryString += $"Id={id}";
+
+                return await httpClient.GetAsync($"{ApiAddress}/GetById?{queryString}");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        public async Task<SetupAdminRouteDTO> AdminGetByIdAsync(long id)
+        {
+            try
+            {
+                // The id is sent as "InvoiceId" to the AdminCount route, the same route
+                // GetAdminCount reads a count from, and the reply is parsed as a DTO.
+                string queryString = $"InvoiceId={id}";
+
+                return await httpClient.GetAsync($"{ApiAddress}/AdminCount?{queryString}");
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        public async Task<SetupAdminRouteDTO> Create(SetupAdminRouteDTO businessObjecdt)
+        {
+            try
+            {
+                var response = await httpClient.PostAsync($"{ApiAddress}/Create", businessObjecdt);
+
+                if (response.StatusCode == System.Net.HttpStatusCode.OK)
+                {
+                    return await response.Content.ReadFromJsonAsync<SetupAdminRouteDTO>();
+                }
+                else
+                {
+                    // An Id of -1 marks a failed create.
+                    return new SetupAdminRouteDTO()
+                    {
+                        Id = -1
+                    };
+                }
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        public async Task<SetupAdminRouteDTO> Update(SetupAdminRouteDTO businessObjecdt)
+        {
+            try
+            {
+                var response = await httpClient.PostAsync($"{ApiAddress}/Update", businessObjecdt);
+
+                if (response.StatusCode == System.Net.HttpStatusCode.OK)
+                {
+                    return await response.Content.ReadFromJsonAsync<SetupAdminRouteDTO>();
+                }
+                else
+                {
+                    // A non-200 reply returns the caller's own object unchanged, so it can look
+                    // like a successful update.
+                    return businessObjecdt;
+                }
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+
+        public async Task<bool> Delete(long Id)
+        {
+            try
+            {
+                // The response is not checked; true is returned whenever no exception is thrown,
+                // even when the server rejects the delete.
+                var response = await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
+                return true;
+            }
+            catch (Exception bo)
+            {
+                throw bo;
+            }
+        }
+        #endregion Methods
+    }
+}
