@@ -1,5 +1,4 @@
 using ValriRex.Client.ServiceAuth;
-using ValriRex.Client.Services.IService;
 using ValriRex.Shared.Models.Company;
 using ValriRex.Shared.Models.RequestFeatures;
 using static System.Net.WebRequestMethods;

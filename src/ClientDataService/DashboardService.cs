@@ -1,5 +1,4 @@
 using ValriRex.Client.ServiceAuth;
-using ValriRex.Client.Services.IService;
 using ValriRex.Shared.Models.Dashboard;
 using ValriRex.Shared.Models.RequestFeatures;
 using static System.Net.WebRequestMethods;

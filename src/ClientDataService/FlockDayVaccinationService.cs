@@ -1,5 +1,4 @@
 using ValriRex.Client.ServiceAuth;
-using ValriRex.Client.Services.IService;
 using ValriRex.Shared.Models.RequestFeatures;
 using ValriRex.Shared.Models.Sites;
 using static System.Net.WebRequestMethods;

@@ -1,4 +1,3 @@
-using ValriRex.Client.CustomExceptions;
 using ValriRex.Client.ServiceAuth;
 using ValriRex.Shared.Models.Standards;
 using ValriRex.Shared.Models.Sites;

@@ -5,7 +5,6 @@ using System.Net.Http.Json;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Web;
-using ValriRex.Shared.Constants;
 
 namespace ValriRex.Services.ClientDataService
 {

@@ -4,7 +4,6 @@ using ValriRex.Shared.Models.RequestFeatures;
 using System.Collections.Generic;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
-using ValriRex.Shared.Constants;
 using static System.Net.WebRequestMethods;
 
 namespace ValriRex.Services.ClientDataService

@@ -1,6 +1,5 @@
 #region Using Directives
 
-using ValriRex.Client.CustomExceptions;
 using ValriRex.Client.ServiceAuth;
 using ValriRex.Shared.Models.RequestFeatures;
 using ValriRex.Shared.Models.Sites;

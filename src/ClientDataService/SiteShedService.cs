@@ -1,8 +1,6 @@
 #region Using Directives
 
-using ValriRex.Client.CustomExceptions;
 using ValriRex.Client.ServiceAuth;
-using ValriRex.Client.Services;
 using ValriRex.Shared.Models.RequestFeatures;
 using ValriRex.Shared.Models.Sites;
 using ValriRex.Shared.Models.Standards;

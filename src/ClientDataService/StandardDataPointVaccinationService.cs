@@ -1,9 +1,6 @@
 #region Using Directives
 
-using ValriRex.Client.CustomExceptions;
 using ValriRex.Client.ServiceAuth;
-using ValriRex.Client.Shared.ViewModels.Standards.StandardDataPointVaccinations;
-using ValriRex.Client.Shared.ViewModels.Standards.StandardDataPoints;
 using ValriRex.Shared.Models.RequestFeatures;
 using ValriRex.Shared.Models.Standards;
 

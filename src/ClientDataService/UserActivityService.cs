@@ -3,7 +3,6 @@ using ValriRex.Shared.Extensions;
 using ValriRex.Shared.Models;
 using ValriRex.Shared.Models.Dashboard;
 using ValriRex.Shared.Models.RequestFeatures;
-using ValriRex.Shared.Models.Settings;
 using System.Net.Http.Json;
 using System.Net.Http.Headers;
 

@@ -1,0 +1,6 @@
+namespace ValriRex.Shared.Auth;
+
+public class ForgotPasswordDTO
+{
+    public string UserName { get; set; } = "";
+}

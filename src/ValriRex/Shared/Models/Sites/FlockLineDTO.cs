@@ -1,0 +1,6 @@
+namespace ValriRex.Shared.Models.Sites;
+
+public class FlockLineDTO
+{
+    public int ChicksCount { get; set; }
+}

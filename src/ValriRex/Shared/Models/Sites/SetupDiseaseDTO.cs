@@ -1,0 +1,8 @@
+namespace ValriRex.Shared.Models.Sites;
+
+public class SetupDiseaseDTO
+{
+    public long Id { get; set; }
+    public string? Name { get; set; }
+    public bool IsActive { get; set; }
+}
