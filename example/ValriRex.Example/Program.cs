@@ -1,4 +1,3 @@
-using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.Extensions.DependencyInjection;
 using ValriRex.Client.ServiceAuth;
 using ValriRex.Services.ClientDataService;

@@ -12,6 +12,41 @@ public class RecordStore
     private static readonly HashSet<string> Counts = new() { "count", "admincount", "getcount", "getadmincount" };
     private static readonly HashSet<string> OneRecordReads = new() { "getbyid", "admincount", "getlatest", "getbybreedid", "getflockdayrecordbyid", "getbyplacementandshedid", "getallbyflock" };
 
+    /// <summary>
+    /// The actions of each controller that the client services call, as they spell them.
+    /// </summary>
+    private static readonly Dictionary<string, string> Routes = new()
+    {
+        ["chickbrands"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["chickbreeds"] = "admincount admingetall count create delete getall getallactive getallactivewithpaging getallwihpaging getbyid update",
+        ["companyinfo"] = "getcompany insertupdatecompanyinfo",
+        ["dashboard"] = "count getall",
+        ["feedbrands"] = "admincount admingetall count create delete getall getallactive getallactivewithpaging getallwihpaging getbyid update",
+        ["flockclosing"] = "count createflockclosing generatebyflockcode getall",
+        ["flockdaymedicine"] = "admincount count createnewflockdaymedicine getall getallwithpaging getbyid updateflockdaymedicine",
+        ["flockdayvaccination"] = "admincount count createnewflockdayvaccination deleteflockdayvaccination getall getallwithpaging getbyflockcode getbyid updateflockdayvaccination",
+        ["flockgraphstandards"] = "create delete getbyid update",
+        ["flockliftingrequest"] = "createnewflockliftingrequest getall getallbyflock getbyid updateflockliftingrequest",
+        ["notifications"] = "count getadmincount getallwithpages getcount getnotificationpendingcount getnotificationpendinglist updateallasread updateselectedasread",
+        ["salescontract"] = "count createsalescontract deletesalescontract getall getallbyflockcode getallbysiteorflockcode getbyid",
+        ["setupadminroute"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["setupdisease"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["setupmedicine"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["setupvaccine"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["shedflock"] = "admincount admingetall count createnewflock createnewflockdayrecord createnewflocklifting getall getallbysite getbyid getflockdayrecordbyflockcode getflockdayrecordbyid getflockgraphsdatabyflockcode getflockliftinghistorybyflockcode updateflockdayrecord",
+        ["site"] = "admincount admingetall assignsupervisor count createnewsite deletesite getall getbyid removeassignedsupervisor updatesite",
+        ["siteshed"] = "admincount admingetall count createnewflock createnewflockdayrecord createnewsiteshed deletesiteshed getall getallbysite getbyid updateflock updatesiteshed",
+        ["siteshedplacement"] = "createnewsiteshedplacement delete getall getallbysiteshedid getbyid getbyplacementandshedid getcurrentstatebyshedid insertupdatesiteshedplacement moveback movenext updatesiteshedplacement",
+        ["standarddatapointsuser"] = "count create delete getall getallstandardnames getbybreedid getbyid getlatest update",
+        ["standarddatapointsvaccination"] = "deletestandard getallbysiteidflockcode getbyid insertupdatestandards",
+        ["subscription"] = "getall getallsubscriptionsummary getbyid getbyuserid getfreesubscriptioncountbyuserid insertupdatesubscription updatesubscriptionstatus updateuploadfilename",
+        ["subscriptionledger"] = "getall getbyid getbyuserid insertupdatesubscriptionledger",
+        ["subscriptionledgersummary"] = "getall getbyid getbyuserid insertupdateconsumed insertupdatepurchased",
+        ["subscriptionoption"] = "getall getbyid getbypublished insertupdatesubscriptionoption updatepopularsubscriptionoption",
+        ["uploadfile"] = "postuploadfile",
+        ["useractivity"] = "count getall",
+    };
+
     private readonly Dictionary<string, List<JsonObject>> kinds = new();
     private readonly Dictionary<string, long> lastIds = new();
     private readonly Dictionary<string, byte[]> files = new();
@@ -19,6 +54,7 @@ public class RecordStore
     public IResult Handle(string controller, string action, string method, IQueryCollection query, JsonNode? body, IFormCollection? form, string? user)
     {
         var name = controller.ToLowerInvariant();
+        if (!Routes.TryGetValue(name, out var actions) || !actions.Split(' ').Contains(action)) return Results.NotFound();
         var kind = KindOf(name, action);
         var list = Of(kind);
         switch (name, action)

@@ -9,16 +9,9 @@ using ValriRex.Shared.Models.SystemCore;
 
 namespace ValriRex.Client.Tests;
 
-public class AuthTests : IClassFixture<StandInFixture>
+public class AuthTests(StandInFixture fixture) : IClassFixture<StandInFixture>
 {
-    private readonly StandInFixture fixture;
-    private readonly IAuthService auth;
-
-    public AuthTests(StandInFixture fixture)
-    {
-        this.fixture = fixture;
-        auth = fixture.Get<IAuthService>();
-    }
+    private readonly IAuthService auth = fixture.Get<IAuthService>();
 
     private async Task<CurrentUser> RegisterAndLogin(string userName, string password = "pw")
     {

@@ -25,6 +25,8 @@ public class StandInFixture : IDisposable
 
     public T Get<T>() where T : notnull => scope.ServiceProvider.GetRequiredService<T>();
 
+    public object Get(Type type) => scope.ServiceProvider.GetRequiredService(type);
+
     public void Dispose()
     {
         scope.Dispose();

@@ -5,17 +5,10 @@ using ValriRex.Shared;
 
 namespace ValriRex.Client.Tests;
 
-public class UploadTests : IClassFixture<StandInFixture>
+public class UploadTests(StandInFixture fixture) : IClassFixture<StandInFixture>
 {
     private static readonly byte[] Bytes = { 37, 80, 68, 70 };
-    private readonly StandInFixture fixture;
-    private readonly IUploadService upload;
-
-    public UploadTests(StandInFixture fixture)
-    {
-        this.fixture = fixture;
-        upload = fixture.Get<IUploadService>();
-    }
+    private readonly IUploadService upload = fixture.Get<IUploadService>();
 
     [Fact]
     public async Task FilesUploadThroughEachOverload()
