@@ -29,12 +29,11 @@ public class FlockRecordTests(StandInFixture fixture) : IClassFixture<StandInFix
         var vaccinations = fixture.Get<IFlockDayVaccinationService>();
         var first = await vaccinations.Create(new FlockDayVaccinationDTO { FlockCode = "V1" });
         var second = await vaccinations.Create(new FlockDayVaccinationDTO { FlockCode = "V1" });
-        await vaccinations.Create(new FlockDayVaccinationDTO { FlockCode = "V2" });
+        var third = await vaccinations.Create(new FlockDayVaccinationDTO { FlockCode = "V2" });
         second.FlockCode = "V2";
         await vaccinations.Update(second);
 
-        Assert.Equal(new[] { second.Id }, (await vaccinations.GetByFlockCodeAsync("V2")).Take(1).Select(v => v.Id));
-        Assert.Equal(2, (await vaccinations.GetByFlockCodeAsync("V2")).Count);
+        Assert.Equal(new[] { second.Id, third.Id }, (await vaccinations.GetByFlockCodeAsync("V2")).Select(v => v.Id));
         Assert.Equal("V1", (await vaccinations.GetByIdAsync(first.Id)).FlockCode);
         Assert.Equal(3, (await vaccinations.GetAll()).Count);
         Assert.Equal(new[] { second.Id }, (await vaccinations.GetAllWithPagesAsync(new PagingParameter { PageNumber = 2, PageSize = 1 })).Select(v => v.Id));

@@ -23,7 +23,8 @@ public class SiteTests(StandInFixture fixture) : IClassFixture<StandInFixture>
         Assert.Equal(2, await sites.GetAdminCount());
 
         Assert.True(await sites.AssignSupervisor(north.Id, "u7", "Uma"));
-        Assert.Equal(("u7", "Uma"), ((await sites.GetByIdAsync(north.Id)).SupervisorUserId, (await sites.GetByIdAsync(north.Id)).SupervisorName));
+        var supervised = await sites.GetByIdAsync(north.Id);
+        Assert.Equal(("u7", "Uma"), (supervised.SupervisorUserId, supervised.SupervisorName));
         Assert.True(await sites.RemoveAssignedSupervisor(north.Id));
         Assert.Null((await sites.GetByIdAsync(north.Id)).SupervisorUserId);
 

@@ -60,7 +60,8 @@ public class SubscriptionTests(StandInFixture fixture) : IClassFixture<StandInFi
         summary.Consumed = 3;
         await summaries.InsertUpdateConsumed(summary);
 
-        Assert.Equal((10m, 3m), ((await summaries.GetByUserIdAsync("p1")).Purchased, (await summaries.GetByUserIdAsync("p1")).Consumed));
+        var stored = await summaries.GetByUserIdAsync("p1");
+        Assert.Equal((10m, 3m), (stored.Purchased, stored.Consumed));
         Assert.Equal("p2", (await summaries.GetAllAsync(new PagingParameter { PageNumber = 2, PageSize = 1 })).Single().UserId);
         Assert.Equal("p1", (await summaries.GetByIdAsync(summary.Id)).UserId);
     }
