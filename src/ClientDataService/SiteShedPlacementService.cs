@@ -123,22 +123,14 @@ public class SiteShedPlacementService : ISiteShedPlacementService
         }
     }
 
-    /// <summary>
-    /// No request is made: both next and previous are set to the given stage name, so the result
-    /// never differs from the input.
-    /// </summary>
     public async Task<SiteShedPlacementDTO_NextPreviousStages> GetNextPreviousStages(string stageName)
     {
         try
         {
-            var x = new SiteShedPlacementDTO_NextPreviousStages
-            {
-                CurrentPlacementStageNext = stageName,
-                CurrentPlacementStagePrevious = stageName,
-            }; 
-            
-            // Task.FromResult only fits the async signature; the method finishes synchronously.
-            return await Task.FromResult(x);
+            string queryStringQuery = "";
+            queryStringQuery += $"stageName={Uri.EscapeDataString(stageName)}";
+            return await httpClient_NextPreviousStage
+            .GetAsync(ApiAddress + $"/GetNextPreviousStages?{queryStringQuery}");
         }
         catch (Exception exc)
         {

@@ -103,7 +103,7 @@ namespace ValriRex.Services.Upload
         }
         /// <summary>
         /// The stream is read from its current position. With the default empty mediaTypeHeader,
-        /// the MediaTypeHeaderValue constructor throws, so the call returns an empty result.
+        /// no Content-Type is set on the file part.
         /// </summary>
         public async Task<FileUploadResult> UploadFile(Stream sourceStream, string fileName, string invoiceNumber, string mediaTypeHeader = "")
         {
@@ -113,7 +113,10 @@ namespace ValriRex.Services.Upload
 
 
                 var fileContent = new StreamContent(sourceStream);
-                fileContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mediaTypeHeader);
+                if (!string.IsNullOrEmpty(mediaTypeHeader))
+                {
+                    fileContent.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(mediaTypeHeader);
+                }
 
                 content.Add(
                     content: fileContent,

@@ -36,7 +36,7 @@ public class RecordStore
         ["shedflock"] = "admincount admingetall count createnewflock createnewflockdayrecord createnewflocklifting getall getallbysite getbyid getflockdayrecordbyflockcode getflockdayrecordbyid getflockgraphsdatabyflockcode getflockliftinghistorybyflockcode updateflockdayrecord",
         ["site"] = "admincount admingetall assignsupervisor count createnewsite deletesite getall getbyid removeassignedsupervisor updatesite",
         ["siteshed"] = "admincount admingetall count createnewflock createnewflockdayrecord createnewsiteshed deletesiteshed getall getallbysite getbyid updateflock updatesiteshed",
-        ["siteshedplacement"] = "createnewsiteshedplacement delete getall getallbysiteshedid getbyid getbyplacementandshedid getcurrentstatebyshedid insertupdatesiteshedplacement moveback movenext updatesiteshedplacement",
+        ["siteshedplacement"] = "createnewsiteshedplacement delete getall getallbysiteshedid getbyid getbyplacementandshedid getcurrentstatebyshedid getnextpreviousstages insertupdatesiteshedplacement moveback movenext updatesiteshedplacement",
         ["standarddatapointsuser"] = "count create delete getall getallstandardnames getbybreedid getbyid getlatest update",
         ["standarddatapointsvaccination"] = "deletestandard getallbysiteidflockcode getbyid insertupdatestandards",
         ["subscription"] = "getall getallsubscriptionsummary getbyid getbyuserid getfreesubscriptioncountbyuserid insertupdatesubscription updatesubscriptionstatus updateuploadfilename",
@@ -57,6 +57,11 @@ public class RecordStore
         if (!Routes.TryGetValue(name, out var actions) || !actions.Split(' ').Contains(action)) return Results.NotFound();
         var kind = KindOf(name, action);
         var list = Of(kind);
+        // A user's own reads see only the sites and pending notifications that user's saves made.
+        if (name == "site" && action is "count" or "getall" or "getbyid" || name == "notifications" && (action.Contains("pending") || action == "updateallasread"))
+        {
+            list = list.Where(r => Text(r["userName"]) == (user ?? "")).ToList();
+        }
         switch (name, action)
         {
             case ("notifications", "getnotificationpendingcount"):
@@ -68,6 +73,11 @@ public class RecordStore
             case ("notifications", "updateallasread"):
                 list.ForEach(r => r["isRead"] = true);
                 return Results.Ok(true);
+            case ("site", "deletesite"):
+            case ("siteshed", "deletesiteshed"):
+                var holder = name == "site" ? "siteId" : "siteShedId";
+                if (Of("flock").Any(r => Text(r[holder]) == query[holder])) return Results.BadRequest($"{holder} {query[holder]} holds a flock");
+                break;
             case ("site", "assignsupervisor"):
             case ("site", "removeassignedsupervisor"):
                 var site = list.Find(r => Text(r["id"]) == Text(body?["siteId"]));
@@ -80,6 +90,11 @@ public class RecordStore
                 var placements = Filter(list, query);
                 var current = placements.Find(r => Text(r["isCurrent"]) == "true") ?? placements.FirstOrDefault();
                 return current == null ? Results.NotFound() : Results.Ok(current);
+            case ("siteshedplacement", "getnextpreviousstages"):
+                var stages = Filter(list, null).Select(r => Text(r["siteShedPlacementStage"])).Distinct().ToList();
+                var stage = stages.IndexOf(query["stageName"].ToString());
+                if (stage < 0) return Results.NotFound();
+                return Results.Ok(new { currentPlacementStageNext = stages[Math.Min(stage + 1, stages.Count - 1)], currentPlacementStagePrevious = stages[Math.Max(stage - 1, 0)] });
             case ("siteshedplacement", "movenext"):
             case ("siteshedplacement", "moveback"):
                 return Move(list, body, action == "movenext" ? 1 : -1);
@@ -88,6 +103,12 @@ public class RecordStore
                     || query["FlockCode"] != "" && Text(r["flockCode"]) == query["FlockCode"]), query));
             case ("standarddatapointsvaccination", "insertupdatestandards"):
                 return Results.Ok(body!.AsArray().Select(r => Save(controller, kind, r!.AsObject(), user)).ToList());
+            case ("subscriptionledgersummary", "insertupdatepurchased"):
+            case ("subscriptionledgersummary", "insertupdateconsumed"):
+                var amount = action == "insertupdatepurchased" ? "purchased" : "consumed";
+                var summary = list.Find(r => Text(r["userId"]) == Text(body?["userId"])) ?? new JsonObject(Loose) { ["userId"] = Text(body?["userId"]) };
+                summary[amount] = body?[amount]?.DeepClone();
+                return Results.Ok(Save(controller, kind, summary, user));
             case ("subscription", "getfreesubscriptioncountbyuserid"):
                 return Results.Ok(Filter(list, query).Count(r => Text(r["isFree"]) == "true"));
             case ("subscription", "updatesubscriptionstatus"):
@@ -186,6 +207,7 @@ public class RecordStore
         }
         var list = Of(kind);
         var at = list.FindIndex(r => Text(r[keyName]) == key);
+        if (kind == "site") record["userName"] = at < 0 ? user : list[at]["userName"]?.DeepClone();
         if (at < 0) list.Add(record); else list[at] = record;
         Saved(controller, key, user);
         return record;
@@ -193,7 +215,7 @@ public class RecordStore
 
     private void Saved(string controller, string key, string? user)
     {
-        Add("notifications", new JsonObject(Loose) { ["message"] = $"{controller} {key} saved", ["isRead"] = false });
+        Add("notifications", new JsonObject(Loose) { ["message"] = $"{controller} {key} saved", ["isRead"] = false, ["userName"] = user });
         Activity(user, $"saved {controller} {key}");
     }
 

@@ -38,6 +38,18 @@ public class AuthTests(StandInFixture fixture) : IClassFixture<StandInFixture>
     }
 
     [Fact]
+    public async Task SigningInOverASignedInUserNamesTheNewUser()
+    {
+        var session = fixture.Get<CustomStateProvider>();
+        await auth.Register(new RegisterRequest { UserName = "kim", Password = "pw" });
+        await auth.Register(new RegisterRequest { UserName = "lee", Password = "pw" });
+        await session.Login(new LoginRequest { UserName = "kim", Password = "pw" });
+        await session.Login(new LoginRequest { UserName = "lee", Password = "pw" });
+
+        Assert.Equal("lee", (await session.GetAuthenticationStateAsync()).User.Identity!.Name);
+    }
+
+    [Fact]
     public async Task CommaSeparatedRolesBecomeOneClaimEach()
     {
         var boss = await RegisterAndLogin("boss");

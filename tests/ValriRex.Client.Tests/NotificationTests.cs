@@ -31,6 +31,25 @@ public class NotificationTests(StandInFixture fixture) : IClassFixture<StandInFi
     }
 
     [Fact]
+    public async Task PendingNotificationsAreTheSignedInUsers()
+    {
+        var auth = fixture.Get<IAuthService>();
+        var notifications = fixture.Get<INotificationService>();
+        foreach (var user in new[] { "ua", "ub" })
+        {
+            await auth.Register(new RegisterRequest { UserName = user, Password = "pw" });
+            await auth.Login(new LoginRequest { UserName = user, Password = "pw" });
+            await fixture.Get<IChickBrandService>().Create(new ChickBrandDTO { Name = user });
+        }
+
+        Assert.Single(await notifications.GetNotificationPendingList());
+        Assert.True(await notifications.UpdateAllAsRead());
+        Assert.Equal(0, await notifications.GetNotificationPendingCount());
+        await auth.Login(new LoginRequest { UserName = "ua", Password = "pw" });
+        Assert.Equal(1, await notifications.GetNotificationPendingCount());
+    }
+
+    [Fact]
     public async Task ActivitiesNameTheSignedInUser()
     {
         var auth = fixture.Get<IAuthService>();

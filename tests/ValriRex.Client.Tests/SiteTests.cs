@@ -1,4 +1,6 @@
+using ValriRex.Services.AuthService;
 using ValriRex.Services.ClientDataService;
+using ValriRex.Shared.Auth;
 using ValriRex.Shared.Models.RequestFeatures;
 using ValriRex.Shared.Models.Sites;
 
@@ -33,6 +35,43 @@ public class SiteTests(StandInFixture fixture) : IClassFixture<StandInFixture>
     }
 
     [Fact]
+    public async Task UsersSeeTheirOwnSitesAndTheAdminSeesAll()
+    {
+        // A stand-in of its own, so that the other tests' sites and signed-in user stay apart.
+        using var stand = new StandInFixture();
+        var sites = stand.Get<ISiteService>();
+        var saved = new List<SiteDTO>();
+        foreach (var user in new[] { "ua", "ub" })
+        {
+            await stand.Get<IAuthService>().Register(new RegisterRequest { UserName = user, Password = "pw" });
+            await stand.Get<IAuthService>().Login(new LoginRequest { UserName = user, Password = "pw" });
+            saved.Add(await sites.CreateNewSite(new SiteDTO { Name = user + " farm" }));
+        }
+        saved[1].Name = "ub yard";
+        await sites.UpdateSite(saved[1]);
+
+        Assert.Equal(1, await sites.GetCount());
+        Assert.Equal(new[] { "ub yard" }, (await sites.GetAllWithPagesAsync(new PagingParameter())).Select(s => s.Name));
+        Assert.Null(await sites.GetByIdAsync(saved[0].Id));
+        Assert.Equal(2, await sites.GetAdminCount());
+        Assert.Equal(2, (await sites.AdminGetAllWithPages(new PagingParameter())).Count);
+        Assert.Equal("ua farm", (await sites.AdminGetByIdAsync(saved[0].Id)).Name);
+    }
+
+    [Fact]
+    public async Task SitesAndShedsHoldingAFlockAreNotDeleted()
+    {
+        var sheds = fixture.Get<ISiteShedService>();
+        await sheds.CreateNewFlock(new FlockDTO { SiteId = 30, SiteShedId = 31 });
+
+        var shedError = await Assert.ThrowsAsync<Exception>(() => sheds.DeleteSiteShed(31));
+        var siteError = await Assert.ThrowsAsync<Exception>(() => fixture.Get<ISiteService>().DeleteSite(30));
+
+        Assert.Equal("\"siteShedId 31 holds a flock\"", shedError.Message);
+        Assert.Equal("\"siteId 30 holds a flock\"", siteError.Message);
+    }
+
+    [Fact]
     public async Task ShedsAreSavedListedAndDeletedAndTheirFlocksCountTheLines()
     {
         var sheds = fixture.Get<ISiteShedService>();
@@ -57,8 +96,8 @@ public class SiteTests(StandInFixture fixture) : IClassFixture<StandInFixture>
         var record = await sheds.CreateNewFlockRecord(new FlockDayRecordDTO { FlockCode = flock.FlockCode, Day = 1, Mortality = 2 });
         Assert.Equal(2, (await fixture.Get<IShedFlockService>().GetFlockDayRecordByIdAsync(record.Id)).Mortality);
 
-        Assert.True(await sheds.DeleteSiteShed(a.Id));
-        Assert.False(await sheds.DeleteSiteShed(a.Id));
+        Assert.True(await sheds.DeleteSiteShed(b.Id));
+        Assert.False(await sheds.DeleteSiteShed(b.Id));
         Assert.Equal(1, await sheds.GetCount());
     }
 
@@ -69,19 +108,19 @@ public class SiteTests(StandInFixture fixture) : IClassFixture<StandInFixture>
         var brooding = await placements.CreateNewSiteShedPlacement(new SiteShedPlacementDTO { SiteShedId = 9, SiteShedPlacementStage = "Brooding", IsCurrent = true });
         var growing = await placements.InsertUpdateSiteShedPlacement(new SiteShedPlacementDTO { SiteShedId = 9, SiteShedPlacementStage = "Growing" });
         var finishing = await placements.CreateNewSiteShedPlacement(new SiteShedPlacementDTO { SiteShedId = 9, SiteShedPlacementStage = "Finishing" });
-        growing.SiteShedPlacementStage = "Grow-out";
+        growing.SiteShedPlacementStage = "Grow & lay";
         await placements.UpdateSiteShedPlacement(growing);
 
         Assert.Equal("Brooding", (await placements.GetCurrentStateByShedId(9)).SiteShedPlacementStage);
-        Assert.Equal("Grow-out", (await placements.MoveNext(brooding)).SiteShedPlacementStage);
-        Assert.Equal("Grow-out", (await placements.GetCurrentStateByShedId(9)).SiteShedPlacementStage);
+        Assert.Equal("Grow & lay", (await placements.MoveNext(brooding)).SiteShedPlacementStage);
+        Assert.Equal("Grow & lay", (await placements.GetCurrentStateByShedId(9)).SiteShedPlacementStage);
         Assert.Equal("Brooding", (await placements.MoveBack(growing)).SiteShedPlacementStage);
         Assert.Equal("Finishing", (await placements.MoveNext(finishing)).SiteShedPlacementStage);
         Assert.Equal("Brooding", (await placements.GetByIDAsync(brooding.Id))!.SiteShedPlacementStage);
         Assert.Equal(finishing.Id, (await placements.GetByPlacementAndShedIdAsync("Finishing", 9))!.Id);
-        Assert.Equal(new[] { "Brooding", "Grow-out" }, (await placements.GetAllWithPagesAsync(new PagingParameter { PageSize = 2 })).Select(p => p.SiteShedPlacementStage));
-        var stages = await placements.GetNextPreviousStages("Growing");
-        Assert.Equal(("Growing", "Growing"), (stages.CurrentPlacementStageNext, stages.CurrentPlacementStagePrevious));
+        Assert.Equal(new[] { "Brooding", "Grow & lay" }, (await placements.GetAllWithPagesAsync(new PagingParameter { PageSize = 2 })).Select(p => p.SiteShedPlacementStage));
+        var stages = await placements.GetNextPreviousStages("Grow & lay");
+        Assert.Equal(("Finishing", "Brooding"), (stages.CurrentPlacementStageNext, stages.CurrentPlacementStagePrevious));
 
         Assert.True(await placements.Delete(finishing));
         Assert.Equal(2, (await placements.GetAllBySiteShedIdAsync(9)).Count);

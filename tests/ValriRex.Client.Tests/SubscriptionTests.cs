@@ -62,8 +62,21 @@ public class SubscriptionTests(StandInFixture fixture) : IClassFixture<StandInFi
 
         var stored = await summaries.GetByUserIdAsync("p1");
         Assert.Equal((10m, 3m), (stored.Purchased, stored.Consumed));
-        Assert.Equal("p2", (await summaries.GetAllAsync(new PagingParameter { PageNumber = 2, PageSize = 1 })).Single().UserId);
+        Assert.Equal("p2", (await summaries.GetAllAsync(new PagingParameter { FilterString = "p2" })).Single().UserId);
         Assert.Equal("p1", (await summaries.GetByIdAsync(summary.Id)).UserId);
+    }
+
+    [Fact]
+    public async Task PurchasedAndConsumedEachChangeOnlyTheirAmountOfTheUsersOneSummary()
+    {
+        var summaries = fixture.Get<ISubscriptionLedgerSummaryService>();
+        await summaries.InsertUpdatePurchased(new SubscriptionLedgerSummaryDTO { UserId = "u9", Purchased = 2250.50m });
+        await summaries.InsertUpdateConsumed(new SubscriptionLedgerSummaryDTO { UserId = "u9", Consumed = 400 });
+        await summaries.InsertUpdatePurchased(new SubscriptionLedgerSummaryDTO { UserId = "u9", Purchased = 3000 });
+
+        var stored = await summaries.GetByUserIdAsync("u9");
+        Assert.Equal((3000m, 400m), (stored.Purchased, stored.Consumed));
+        Assert.Single(await summaries.GetAllAsync(new PagingParameter { FilterString = "u9" }));
     }
 
     [Fact]

@@ -26,11 +26,10 @@ public class UploadTests(StandInFixture fixture) : IClassFixture<StandInFixture>
     }
 
     [Fact]
-    public async Task StreamWithTheDefaultEmptyMediaTypeGivesAnEmptyResult()
+    public async Task StreamWithoutAMediaTypeUploads()
     {
-        var result = await upload.UploadFile(new MemoryStream(Bytes), "note.txt", "INV-4");
+        var result = await upload.UploadFile(new MemoryStream(Bytes), "weighbridge-ticket.csv", "INV-4");
 
-        Assert.False(result.Uploaded);
-        Assert.Null(result.FileName);
+        Assert.Equal(("weighbridge-ticket.csv", true), (result.FileName, result.StoredFileName!.StartsWith("INV-4")));
     }
 }

@@ -101,6 +101,7 @@ namespace ValriRex.Client.ServiceAuth
         {
             await api.Login(loginParameters);
 
+            _currentUser = null;
             await SetUserAuthenticated();
             // This is async void, so it is not awaited. Login returns true before the notification
             // completes, and its exceptions cannot be caught here.
