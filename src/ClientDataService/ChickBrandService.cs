@@ -164,11 +164,9 @@ namespace ValriRex.Services.ClientDataService
             try
             {
 
-                string Prameters = $"InvoiceId={id}";
+                string Prameters = $"Id={id}";
 
-                // This sends InvoiceId to the AdminCount route and deserializes the reply as a
-                // ChickBrandDTO.
-                return await httpClient.GetAsync(ApiAddress + "/AdminCount" + $"?{Prameters}");
+                return await httpClient.GetAsync(ApiAddress + "/AdminGetById" + $"?{Prameters}");
             }
             catch (System.Exception exp)
             {
@@ -232,11 +230,9 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // A failed delete throws rather than returning false, so the result is always true
-                // when it returns.
-                await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id.ToString()}");
+                var response = await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id.ToString()}");
 
-                return true;
+                return await response.Content.ReadFromJsonAsync<bool>();
             }
             catch (System.Exception exp)
             {

@@ -146,10 +146,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // This sends InvoiceId rather than Id and targets the AdminCount route, so the
-                // server decides what comes back for it.
-                string param = $"InvoiceId={id}";
-                var res = await httpClient!.GetAsync($"api/chickbreeds/AdminCount?{param}");
+                string param = $"Id={id}";
+                var res = await httpClient!.GetAsync($"api/chickbreeds/AdminGetById?{param}");
                 return res;
             }
             catch (Exception ex)
@@ -201,10 +199,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // Delete reports true whenever the call does not throw; the response status is
-                // never read.
-                await httpClient!.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
-                return true;
+                var response = await httpClient!.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
+                return await response.Content.ReadFromJsonAsync<bool>();
             }
             catch (Exception ex)
             {

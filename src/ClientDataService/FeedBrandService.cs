@@ -142,9 +142,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // Sends InvoiceId to the AdminCount route, not Id to a GetById route.
-                string param = $"InvoiceId={id}";
-                var res = await httpClient!.GetAsync($"api/feedbrands/AdminCount?{param}");
+                string param = $"Id={id}";
+                var res = await httpClient!.GetAsync($"api/feedbrands/AdminGetById?{param}");
                 return res;
             }
             catch (Exception ex)
@@ -195,9 +194,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // Returns true whenever no exception is thrown; the HTTP status is not checked.
-                await httpClient!.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
-                return true;
+                var response = await httpClient!.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
+                return await response.Content.ReadFromJsonAsync<bool>();
             }
             catch (Exception ex)
             {

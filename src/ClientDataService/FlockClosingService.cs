@@ -67,9 +67,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // The flock code is appended without URL encoding, so characters such as &, # or
-                // spaces would change the query the server sees.
-                string query = "api/FlockClosing/GenerateByFlockCode?flockCode=" + flockCode;
+                string query = "api/FlockClosing/GenerateByFlockCode?flockCode=" + Uri.EscapeDataString(flockCode);
                 var result = await httpClient!.GetAsync(query);
                 return result;
             }

@@ -100,9 +100,7 @@ namespace ValriRex.Services.ClientDataService
                 // vaccinations.
                 if (stateManagment == null) return await Task.FromResult(new List<FlockDayVaccinationDTO>());
                 string query = "";
-                // The flock code is concatenated without URL encoding; reserved characters in it
-                // would alter the query string.
-                query = query + "flockCode=" + flockCode;
+                query = query + "flockCode=" + Uri.EscapeDataString(flockCode);
                 var invoiceselect = await httpClient!.GetListAsync($"api/FlockDayVaccination/GetByFlockCode?{query}");
                 return invoiceselect;
             }
@@ -153,10 +151,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // True is returned whenever the call does not throw; the response status is
-                // ignored.
-                await httpClient!.DeleteAsync($"{ApiAddress}/DeleteFlockDayVaccination?Id={Id}");
-                return true;
+                var response = await httpClient!.DeleteAsync($"{ApiAddress}/DeleteFlockDayVaccination?Id={Id}");
+                return await response.Content.ReadFromJsonAsync<bool>();
 
             }
             catch (Exception ex)

@@ -32,8 +32,8 @@ namespace ValriRex.Services.ClientDataService;
         {
             var parameters = "";
 
-            // The parameters include the leading '?'; the flock code is sent unencoded.
-            parameters += $"?flockCode={flockCode}";
+            // The parameters include the leading '?'.
+            parameters += $"?flockCode={Uri.EscapeDataString(flockCode)}";
 
             return await httpClient
                 .GetAsync(ApiAddress + "/GetById" + parameters);

@@ -59,9 +59,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string queryString = "";
-                // The flock code is inserted without URL encoding, so characters such as '&' or
-                // '#' in it change the query the server sees.
-                queryString += $"flockCode={flockCode}";
+                queryString += $"flockCode={Uri.EscapeDataString(flockCode)}";
 
                 return await httpClient.GetAsync($"{ApiAddress}/GetAllByFlock?{queryString}");
             }

@@ -74,7 +74,7 @@ namespace ValriRex.Services.ClientDataService
                 {
                     return await Task.FromResult(new List<SalesContractDTO>());
                 }
-                string queryString = $"FlockCode={flockCode}";
+                string queryString = $"FlockCode={Uri.EscapeDataString(flockCode)}";
 
                 return await httpClient.GetListAsync($"{ApiAddress}/GetAllByFlockCode?{queryString}");
             }
@@ -92,8 +92,8 @@ namespace ValriRex.Services.ClientDataService
                 {
                     return await Task.FromResult(new List<SalesContractDTO>());
                 }
-                // Both filters are always sent; the flock code is not URL encoded.
-                string queryString = $"siteId={siteId}&FlockCode={flockCode}";
+                // Both filters are always sent.
+                string queryString = $"siteId={siteId}&FlockCode={Uri.EscapeDataString(flockCode ?? string.Empty)}";
 
                 return await httpClient.GetListAsync($"{ApiAddress}/GetAllBySiteOrFlockCode?{queryString}");
             }

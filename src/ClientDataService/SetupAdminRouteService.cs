@@ -163,11 +163,9 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // The id is sent as "InvoiceId" to the AdminCount route, the same route
-                // GetAdminCount reads a count from, and the reply is parsed as a DTO.
-                string queryString = $"InvoiceId={id}";
+                string queryString = $"Id={id}";
 
-                return await httpClient.GetAsync($"{ApiAddress}/AdminCount?{queryString}");
+                return await httpClient.GetAsync($"{ApiAddress}/AdminGetById?{queryString}");
             }
             catch (Exception bo)
             {
@@ -227,10 +225,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // The response is not checked; true is returned whenever no exception is thrown,
-                // even when the server rejects the delete.
                 var response = await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
-                return true;
+                return await response.Content.ReadFromJsonAsync<bool>();
             }
             catch (Exception bo)
             {

@@ -163,11 +163,9 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // The id is sent as "InvoiceId" to the AdminCount route, and the reply is read as
-                // a single DTO.
-                string queryString = $"InvoiceId={id}";
+                string queryString = $"Id={id}";
 
-                return await httpClient.GetAsync($"{ApiAddress}/AdminCount?{queryString}");
+                return await httpClient.GetAsync($"{ApiAddress}/AdminGetById?{queryString}");
             }
             catch (Exception bo)
             {
@@ -227,9 +225,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // The status is ignored; true is returned whenever no exception is thrown.
                 var response = await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
-                return true;
+                return await response.Content.ReadFromJsonAsync<bool>();
             }
             catch (Exception bo)
             {

@@ -180,10 +180,8 @@ namespace ValriRex.Services.ClientDataService
 
             try
             {
-                // This sends the id as InvoiceId to the AdminCount route, so the server decides
-                // what that route returns for a single item.
-                string endUrl = $"InvoiceId={id}";
-                var retInvModel = await httpClient.GetAsync($"api/SetupMedicine/AdminCount?{endUrl}");
+                string endUrl = $"Id={id}";
+                var retInvModel = await httpClient.GetAsync($"api/SetupMedicine/AdminGetById?{endUrl}");
                 return retInvModel;
             }
             catch (Exception)
@@ -244,10 +242,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // The response status is not inspected, so this returns true whenever the request
-                // completes without throwing.
-                await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
-                return true;
+                var response = await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
+                return await response.Content.ReadFromJsonAsync<bool>();
             }
             catch (Exception)
             {

@@ -177,10 +177,8 @@ namespace ValriRex.Services.ClientDataService
 
             try
             {
-                // The id goes out as InvoiceId on the AdminCount route, not on GetById, so the
-                // result depends on how the server treats that pair.
-                string endUrl = $"InvoiceId={id}";
-                var retInvModel = await httpClient.GetAsync($"api/SetupVaccine/AdminCount?{endUrl}");
+                string endUrl = $"Id={id}";
+                var retInvModel = await httpClient.GetAsync($"api/SetupVaccine/AdminGetById?{endUrl}");
                 return retInvModel;
             }
             catch (Exception)
@@ -240,9 +238,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // The status code is ignored here, so true only means the request did not throw.
-                await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
-                return true;
+                var response = await httpClient.DeleteAsync($"{ApiAddress}/Delete?Id={Id}");
+                return await response.Content.ReadFromJsonAsync<bool>();
             }
             catch (Exception)
             {

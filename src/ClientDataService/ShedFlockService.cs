@@ -130,9 +130,7 @@ namespace ValriRex.Services.ClientDataService
             {
 
                 string endUrl = "";
-                // The flock code is concatenated without URL encoding, so characters such as & or
-                // = in a code would alter the query.
-                endUrl = endUrl + "flockCode=" + flockCode;
+                endUrl = endUrl + "flockCode=" + Uri.EscapeDataString(flockCode);
                 return await httpClient.GetAsync($"api/ShedFlock/GetById?{endUrl}");
 
 
@@ -151,9 +149,7 @@ namespace ValriRex.Services.ClientDataService
             {
 
                 string endUrl = "";
-                // This has the same unencoded concatenation as the flock lookup, so the flock code
-                // must be query-safe.
-                endUrl = endUrl + "flockCode=" + flockCode;
+                endUrl = endUrl + "flockCode=" + Uri.EscapeDataString(flockCode);
                 return await httpClientFlockDayRecord.GetListAsync($"api/ShedFlock/GetFlockDayRecordByFlockCode?{endUrl}");
 
 
@@ -172,7 +168,7 @@ namespace ValriRex.Services.ClientDataService
             {
 
                 string endUrl = "";
-                endUrl = endUrl + "flockCode=" + flockCode;
+                endUrl = endUrl + "flockCode=" + Uri.EscapeDataString(flockCode);
                 // This returns a single graph object for the flock, not a list, and uses the
                 // graph-typed client for it.
                 return await httpClientGraphProductionData.GetAsync($"api/ShedFlock/GetFlockGraphsDataByFlockCode?{endUrl}");
@@ -214,9 +210,7 @@ namespace ValriRex.Services.ClientDataService
             {
 
                 string endUrl = "";
-                // The flock code is appended raw, so a code with query-reserved characters would
-                // break the request.
-                endUrl = endUrl + "flockCode=" + flockCode;
+                endUrl = endUrl + "flockCode=" + Uri.EscapeDataString(flockCode);
                 return await httpClientFlockLifting.GetListAsync($"api/ShedFlock/GetFlockLiftingHistoryByFlockCode?{endUrl}");
 
 

@@ -123,9 +123,8 @@ namespace ValriRex.Services.ClientDataService
 
             try
             {
-                // This sends InvoiceId to the AdminCount route rather than to a by-id route.
-                string endUrl = $"InvoiceId={id}";
-                var retInvModel = await httpClient.GetAsync($"api/Site/AdminCount?{endUrl}");
+                string endUrl = $"SiteId={id}";
+                var retInvModel = await httpClient.GetAsync($"api/Site/AdminGetById?{endUrl}");
                 return retInvModel;
             }
             catch (Exception)
@@ -243,10 +242,8 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                // The response status is never checked, so true is returned for any completed
-                // request, even a rejected one.
-                await httpClient.DeleteAsync($"{ApiAddress}/DeleteSite?siteId={DelID}");
-                return true;
+                var response = await httpClient.DeleteAsync($"{ApiAddress}/DeleteSite?siteId={DelID}");
+                return await response.Content.ReadFromJsonAsync<bool>();
             }
             catch (Exception)
             {

@@ -96,9 +96,7 @@ public class SiteShedPlacementService : ISiteShedPlacementService
         try
         {
             string queryStringQuery = "";
-            // The stage name goes into the URL unencoded, so a stage holding '&', '=' or spaces
-            // would change the query the server sees.
-            queryStringQuery += $"siteShedPlacementStage={siteShedPlacementStage}&siteShedId={siteShedId}";
+            queryStringQuery += $"siteShedPlacementStage={Uri.EscapeDataString(siteShedPlacementStage)}&siteShedId={siteShedId}";
             return await httpClient
             .GetAsync(ApiAddress + $"/GetByPlacementAndShedId?{queryStringQuery}");
         }

@@ -39,9 +39,7 @@ public class StandardDataPointVaccinationService : IStandardDataPointVaccination
             }
 
             string queryStringQuery = "";
-            // The flock code goes into the URL unencoded, so reserved characters in it change the
-            // query.
-            queryStringQuery += $"siteId={siteId}&flockCode={flockCode}";
+            queryStringQuery += $"siteId={siteId}&flockCode={Uri.EscapeDataString(flockCode)}";
 
           
             return await httpClient

@@ -10,18 +10,18 @@ public class RecordStore
     public static readonly JsonNodeOptions Loose = new() { PropertyNameCaseInsensitive = true };
     private static readonly string[] PagingKeys = { "PageNumber", "PageSize", "FilterString" };
     private static readonly HashSet<string> Counts = new() { "count", "admincount", "getcount", "getadmincount" };
-    private static readonly HashSet<string> OneRecordReads = new() { "getbyid", "admincount", "getlatest", "getbybreedid", "getflockdayrecordbyid", "getbyplacementandshedid", "getallbyflock" };
+    private static readonly HashSet<string> OneRecordReads = new() { "getbyid", "admingetbyid", "getlatest", "getbybreedid", "getflockdayrecordbyid", "getbyplacementandshedid", "getallbyflock" };
 
     /// <summary>
     /// The actions of each controller that the client services call, as they spell them.
     /// </summary>
     private static readonly Dictionary<string, string> Routes = new()
     {
-        ["chickbrands"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
-        ["chickbreeds"] = "admincount admingetall count create delete getall getallactive getallactivewithpaging getallwihpaging getbyid update",
+        ["chickbrands"] = "admincount admingetall admingetbyid count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["chickbreeds"] = "admincount admingetall admingetbyid count create delete getall getallactive getallactivewithpaging getallwihpaging getbyid update",
         ["companyinfo"] = "getcompany insertupdatecompanyinfo",
         ["dashboard"] = "count getall",
-        ["feedbrands"] = "admincount admingetall count create delete getall getallactive getallactivewithpaging getallwihpaging getbyid update",
+        ["feedbrands"] = "admincount admingetall admingetbyid count create delete getall getallactive getallactivewithpaging getallwihpaging getbyid update",
         ["flockclosing"] = "count createflockclosing generatebyflockcode getall",
         ["flockdaymedicine"] = "admincount count createnewflockdaymedicine getall getallwithpaging getbyid updateflockdaymedicine",
         ["flockdayvaccination"] = "admincount count createnewflockdayvaccination deleteflockdayvaccination getall getallwithpaging getbyflockcode getbyid updateflockdayvaccination",
@@ -29,12 +29,12 @@ public class RecordStore
         ["flockliftingrequest"] = "createnewflockliftingrequest getall getallbyflock getbyid updateflockliftingrequest",
         ["notifications"] = "count getadmincount getallwithpages getcount getnotificationpendingcount getnotificationpendinglist updateallasread updateselectedasread",
         ["salescontract"] = "count createsalescontract deletesalescontract getall getallbyflockcode getallbysiteorflockcode getbyid",
-        ["setupadminroute"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
-        ["setupdisease"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
-        ["setupmedicine"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
-        ["setupvaccine"] = "admincount admingetall count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["setupadminroute"] = "admincount admingetall admingetbyid count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["setupdisease"] = "admincount admingetall admingetbyid count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["setupmedicine"] = "admincount admingetall admingetbyid count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
+        ["setupvaccine"] = "admincount admingetall admingetbyid count create delete getall getallactive getallactivewithpageing getallwithpageing getbyid update",
         ["shedflock"] = "admincount admingetall count createnewflock createnewflockdayrecord createnewflocklifting getall getallbysite getbyid getflockdayrecordbyflockcode getflockdayrecordbyid getflockgraphsdatabyflockcode getflockliftinghistorybyflockcode updateflockdayrecord",
-        ["site"] = "admincount admingetall assignsupervisor count createnewsite deletesite getall getbyid removeassignedsupervisor updatesite",
+        ["site"] = "admincount admingetall admingetbyid assignsupervisor count createnewsite deletesite getall getbyid removeassignedsupervisor updatesite",
         ["siteshed"] = "admincount admingetall count createnewflock createnewflockdayrecord createnewsiteshed deletesiteshed getall getallbysite getbyid updateflock updatesiteshed",
         ["siteshedplacement"] = "createnewsiteshedplacement delete getall getallbysiteshedid getbyid getbyplacementandshedid getcurrentstatebyshedid getnextpreviousstages insertupdatesiteshedplacement moveback movenext updatesiteshedplacement",
         ["standarddatapointsuser"] = "count create delete getall getallstandardnames getbybreedid getbyid getlatest update",
@@ -141,7 +141,7 @@ public class RecordStore
             if (removed) Activity(user, $"deleted {controller} {id}");
             return Results.Ok(removed);
         }
-        if (Counts.Contains(action) && !query.ContainsKey("InvoiceId"))
+        if (Counts.Contains(action))
         {
             return Results.Ok(list.Count);
         }

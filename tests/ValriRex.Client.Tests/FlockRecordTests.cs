@@ -41,6 +41,7 @@ public class FlockRecordTests(StandInFixture fixture) : IClassFixture<StandInFix
         Assert.Equal(3, await vaccinations.GetAdminCount());
 
         Assert.True(await vaccinations.Delete(first.Id));
+        Assert.False(await vaccinations.Delete(first.Id));
         Assert.Equal(2, await vaccinations.GetCount());
     }
 

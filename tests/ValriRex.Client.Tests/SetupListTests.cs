@@ -43,6 +43,7 @@ public class SetupListTests(StandInFixture fixture) : IClassFixture<StandInFixtu
         Assert.Equal(2L, (long)await service.GetAdminCount());
 
         Assert.True((bool)await service.Delete(active.Id));
+        Assert.False((bool)await service.Delete(active.Id));
         Assert.Equal("Starter pellet", Names(await service.GetAll()));
     }
 }

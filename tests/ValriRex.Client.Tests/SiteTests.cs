@@ -31,6 +31,7 @@ public class SiteTests(StandInFixture fixture) : IClassFixture<StandInFixture>
         Assert.Null((await sites.GetByIdAsync(north.Id)).SupervisorUserId);
 
         Assert.True(await sites.DeleteSite(north.Id));
+        Assert.False(await sites.DeleteSite(north.Id));
         Assert.Equal(1, await sites.GetCount());
     }
 
