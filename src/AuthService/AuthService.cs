@@ -289,7 +289,7 @@ public class AuthService : IAuthService
         long maxFileSize = 1024 * 25600;
         try
         {
-            var uploadContent = new MultipartFormDataContent();
+            using var uploadContent = new MultipartFormDataContent();
             for (int i = 0; i < files.Count; i++)
             {
                 var fileContent = new StreamContent(files[i].OpenReadStream(maxFileSize));
@@ -327,9 +327,9 @@ public class AuthService : IAuthService
         long maxFileSize = 1024 * 25600;
         try
         {
-            var uploadContent = new MultipartFormDataContent();
+            using var uploadContent = new MultipartFormDataContent();
 
-            var fileContent = new StreamContent(file.OpenReadStream(maxFileSize));
+            using var fileContent = new StreamContent(file.OpenReadStream(maxFileSize));
 
             fileContent.Headers.ContentType = new MediaTypeHeaderValue(file.ContentType);
 

@@ -30,10 +30,10 @@ namespace ValriRex.Services.Upload
             long maxFileSize = 1024 * 1024 * 25; // 25 MB
             try
             {
-                var fileContent = new StreamContent(file.OpenReadStream(maxFileSize));
+                using var fileContent = new StreamContent(file.OpenReadStream(maxFileSize));
                 fileContent.Headers.ContentType = new MediaTypeHeaderValue(file.ContentType);
 
-                var formData = new MultipartFormDataContent
+                using var formData = new MultipartFormDataContent
                 {
                     { fileContent, "\"file\"", file.Name},
                     { new StringContent(invoiceNumber), "InvoiceNumber" }

@@ -322,7 +322,7 @@ namespace ValriRex.Client.ServiceAuth
             long maxFileSize = 1024 * 1024 * 25;
             try
             {
-                var content = new MultipartFormDataContent();
+                using var content = new MultipartFormDataContent();
                 for (int i = 0; i < files.Count; i++)
                 {
                     var fileContent = new StreamContent(files[i].OpenReadStream(maxFileSize));
