@@ -42,8 +42,7 @@ public class AuthService : IAuthService
     /// </summary>
     private async Task<string?> GetHttpResponseMessage(HttpResponseMessage httpResponseMessage)
     {
-        var response = await httpResponseMessage.Content.ReadFromJsonAsync<string>();
-        return response;
+        return await httpResponseMessage.Content.ReadFromJsonAsync<string>();
     }
 
     /// <summary>
@@ -157,8 +156,7 @@ public class AuthService : IAuthService
             await EnsureApiCall(result);
             if (result.StatusCode == HttpStatusCode.OK)
             {
-                var currentUser = await result.Content.ReadFromJsonAsync<CurrentUser>();
-                return currentUser;
+                return await result.Content.ReadFromJsonAsync<CurrentUser>();
             }
             else
             {
@@ -244,8 +242,7 @@ public class AuthService : IAuthService
         await EnsureApiCall(result);
         if (result.StatusCode == HttpStatusCode.OK)
         {
-            var currentUser = await result.Content.ReadFromJsonAsync<CurrentUser>();
-            return currentUser;
+            return await result.Content.ReadFromJsonAsync<CurrentUser>();
         }
         else
         {
@@ -383,8 +380,7 @@ public class AuthService : IAuthService
 
     public async Task<List<CurrentUser>?> GetAllUsers()
     {
-        var users = await _httpClient.GetFromJsonAsync<List<CurrentUser>>("api/auth/GetAllUsers");
-        return users;
+        return await _httpClient.GetFromJsonAsync<List<CurrentUser>>("api/auth/GetAllUsers");
     }
 
 
@@ -395,8 +391,7 @@ public class AuthService : IAuthService
         paramsList.Add("ParentUserId=" + parentUserId);
         string uriQuery = string.Join("&", paramsList);
 
-        var users = await _httpClient.GetFromJsonAsync<List<CurrentUser>>("api/auth/GetAllUsersByParentUserId?" + uriQuery);
-        return users;
+        return await _httpClient.GetFromJsonAsync<List<CurrentUser>>("api/auth/GetAllUsersByParentUserId?" + uriQuery);
     }
 
     public async Task<int> GetUsersCountByParentId(string parentUserId)
@@ -404,8 +399,7 @@ public class AuthService : IAuthService
         var paramsList = new List<string>();
         paramsList.Add("ParentUserId=" + parentUserId);
         string uriQuery = string.Join("&", paramsList);
-        var outPut = await _httpClient.GetFromJsonAsync<int>("api/auth/GetCountByParentUserId?" + uriQuery);
-        return outPut;
+        return await _httpClient.GetFromJsonAsync<int>("api/auth/GetCountByParentUserId?" + uriQuery);
     }
 
     public async Task<CurrentUser?> GetSingleUser(string userId)
@@ -413,8 +407,7 @@ public class AuthService : IAuthService
         var paramsList = new List<string>();
         paramsList.Add("userId=" + userId);
         string uriQuery = string.Join("&", paramsList);
-        var users = await _httpClient.GetFromJsonAsync<CurrentUser>("api/auth/GetSingleUser?" + uriQuery);
-        return users;
+        return await _httpClient.GetFromJsonAsync<CurrentUser>("api/auth/GetSingleUser?" + uriQuery);
     }
 
     /// <summary>
@@ -450,8 +443,7 @@ public class AuthService : IAuthService
     {
         try
         {
-            var systemValue = await _httpClient.GetFromJsonAsync< SystemSettingModel>("api/auth/GetSystemSettings");
-            return systemValue;
+            return await _httpClient.GetFromJsonAsync< SystemSettingModel>("api/auth/GetSystemSettings");
         }
         catch (Exception ex)
         {

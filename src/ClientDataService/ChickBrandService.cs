@@ -31,8 +31,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string CompleteApiAddress = ApiAddress + "/Count";
-                var  countResult = await httpClient.GetCountAsync(CompleteApiAddress);
-                return countResult;
+                return await httpClient.GetCountAsync(CompleteApiAddress);
             }
             catch (System.Exception exp)
             {
@@ -46,8 +45,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 string CompleteApiAddress = ApiAddress + "/AdminCount";
 
-                var countResult = await httpClient.GetCountAsync(CompleteApiAddress);
-                return countResult;
+                return await httpClient.GetCountAsync(CompleteApiAddress);
             }
             catch (System.Exception exp)
             {
@@ -185,9 +183,7 @@ namespace ValriRex.Services.ClientDataService
                 // other 2xx codes such as 201.
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var aa = await result.Content.ReadFromJsonAsync<ChickBrandDTO>();
-
-                    return aa;
+                    return await result.Content.ReadFromJsonAsync<ChickBrandDTO>();
                 }
                 else
                 {
@@ -208,9 +204,7 @@ namespace ValriRex.Services.ClientDataService
                 HttpResponseMessage result = await httpClient.PostAsync(ApiAddress + "/Update", businessObjecdt);
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var aa = await result.Content.ReadFromJsonAsync<ChickBrandDTO>();
-
-                    return aa;
+                    return await result.Content.ReadFromJsonAsync<ChickBrandDTO>();
                 }
                 else
                 {

@@ -30,8 +30,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/chickbreeds/Count");
-                return count;
+                return await httpClient!.GetCountAsync($"api/chickbreeds/Count");
             }
             catch (Exception ex)
             {
@@ -42,8 +41,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/chickbreeds/AdminCount");
-                return count;
+                return await httpClient!.GetCountAsync($"api/chickbreeds/AdminCount");
             }
             catch (Exception ex)
             {
@@ -57,8 +55,7 @@ namespace ValriRex.Services.ClientDataService
                 // With no state manager this returns an empty list without calling the server, so
                 // an empty result does not prove there are no breeds.
                 if (stateManagment == null) return await Task.FromResult(new List<ChickBreedDTO>());
-                var invoiceselect = await httpClient!.GetListAsync($"api/chickbreeds/GetAll");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/chickbreeds/GetAll");
             }
             catch (Exception ex)
             {
@@ -70,8 +67,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 if (stateManagment == null) return await Task.FromResult(new List<ChickBreedDTO>());
-                var invoiceselect = await httpClient!.GetListAsync($"api/chickbreeds/GetAllActive");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/chickbreeds/GetAllActive");
             }
             catch (Exception ex)
             {
@@ -88,8 +84,7 @@ namespace ValriRex.Services.ClientDataService
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
                 // The route segment is spelled GetAllWihPaging, unlike the active variant below;
                 // it has to match the server route exactly as written.
-                var invoiceselect = await httpClient!.GetListAsync($"api/chickbreeds/GetAllWihPaging?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/chickbreeds/GetAllWihPaging?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -102,8 +97,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 if (stateManagment == null) return await Task.FromResult(new List<ChickBreedDTO>());
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
-                var invoiceselect = await httpClient!.GetListAsync($"api/chickbreeds/GetAllActiveWithPaging?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/chickbreeds/GetAllActiveWithPaging?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -119,8 +113,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
-                var invoiceselect = await httpClient!.GetListAsync($"api/chickbreeds/AdminGetAll?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/chickbreeds/AdminGetAll?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -134,8 +127,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 string param = "";
                 param += $"Id={id}";
-                var res = await httpClient!.GetAsync($"api/chickbreeds/GetById?{param}");
-                return res;
+                return await httpClient!.GetAsync($"api/chickbreeds/GetById?{param}");
             }
             catch (Exception ex)
             {
@@ -147,8 +139,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string param = $"Id={id}";
-                var res = await httpClient!.GetAsync($"api/chickbreeds/AdminGetById?{param}");
-                return res;
+                return await httpClient!.GetAsync($"api/chickbreeds/AdminGetById?{param}");
             }
             catch (Exception ex)
             {
@@ -164,8 +155,7 @@ namespace ValriRex.Services.ClientDataService
                 // fallback below.
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var res = await result.Content.ReadFromJsonAsync<ChickBreedDTO>();
-                    return res!;
+                    return (await result.Content.ReadFromJsonAsync<ChickBreedDTO>())!;
                 }
                 // An Id of -1 marks a failed create, so callers must test for it rather than
                 // expect an exception.
@@ -183,8 +173,7 @@ namespace ValriRex.Services.ClientDataService
                 var result = await httpClient!.PostAsync("api/chickbreeds/Update", businessObjecdt);
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var res = await result.Content.ReadFromJsonAsync<ChickBreedDTO>();
-                    return res!;
+                    return (await result.Content.ReadFromJsonAsync<ChickBreedDTO>())!;
                 }
                 // On a non-200 reply the caller gets back its own unchanged object, so a failed
                 // update looks the same as a no-op.

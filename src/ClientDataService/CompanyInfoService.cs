@@ -29,8 +29,7 @@ namespace ValriRex.Services.ClientDataService
                 // param is never null here, so the request always ends in a bare "?" with no query
                 // values.
                 param = param ?? "";
-                var res = await httpClient!.GetAsync($"api/CompanyInfo/GetCompany?{param}");
-                return res;
+                return await httpClient!.GetAsync($"api/CompanyInfo/GetCompany?{param}");
             }
             catch (Exception ex)
             {

@@ -25,8 +25,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/Dashboard/Count");
-                return count;
+                return await httpClient!.GetCountAsync($"api/Dashboard/Count");
             }
             catch (Exception ex)
             {
@@ -42,8 +41,7 @@ namespace ValriRex.Services.ClientDataService
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
                 // The paging values go as a query string, but the reply is read as one
                 // HomeDashboardView rather than a list of pages.
-                var invoiceselect = await httpClient!.GetAsync($"api/Dashboard/GetAll?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetAsync($"api/Dashboard/GetAll?{queryStringParam}");
             }
             catch (Exception ex)
             {

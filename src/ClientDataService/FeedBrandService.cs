@@ -30,8 +30,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/feedbrands/Count");
-                return count;
+                return await httpClient!.GetCountAsync($"api/feedbrands/Count");
             }
             catch (Exception ex)
             {
@@ -42,8 +41,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/feedbrands/AdminCount");
-                return count;
+                return await httpClient!.GetCountAsync($"api/feedbrands/AdminCount");
             }
             catch (Exception ex)
             {
@@ -56,8 +54,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 // Without a state manager this returns an empty list and never reaches the server.
                 if (stateManagment == null) return await Task.FromResult(new List<FeedBrandDTO>());
-                var invoiceselect = await httpClient!.GetListAsync($"api/feedbrands/GetAll");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/feedbrands/GetAll");
             }
             catch (Exception ex)
             {
@@ -69,8 +66,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 if (stateManagment == null) return await Task.FromResult(new List<FeedBrandDTO>());
-                var invoiceselect = await httpClient!.GetListAsync($"api/feedbrands/GetAllActive");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/feedbrands/GetAllActive");
             }
             catch (Exception ex)
             {
@@ -85,8 +81,7 @@ namespace ValriRex.Services.ClientDataService
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
                 // The route is spelled GetAllWihPaging, unlike GetAllActiveWithPaging; it must
                 // match the server route as written.
-                var invoiceselect = await httpClient!.GetListAsync($"api/feedbrands/GetAllWihPaging?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/feedbrands/GetAllWihPaging?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -99,8 +94,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 if (stateManagment == null) return await Task.FromResult(new List<FeedBrandDTO>());
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
-                var invoiceselect = await httpClient!.GetListAsync($"api/feedbrands/GetAllActiveWithPaging?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/feedbrands/GetAllActiveWithPaging?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -115,8 +109,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
-                var invoiceselect = await httpClient!.GetListAsync($"api/feedbrands/AdminGetAll?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/feedbrands/AdminGetAll?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -130,8 +123,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 string param = "";
                 param += $"Id={id}";
-                var res = await httpClient!.GetAsync($"api/feedbrands/GetById?{param}");
-                return res;
+                return await httpClient!.GetAsync($"api/feedbrands/GetById?{param}");
             }
             catch (Exception ex)
             {
@@ -143,8 +135,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string param = $"Id={id}";
-                var res = await httpClient!.GetAsync($"api/feedbrands/AdminGetById?{param}");
-                return res;
+                return await httpClient!.GetAsync($"api/feedbrands/AdminGetById?{param}");
             }
             catch (Exception ex)
             {
@@ -159,8 +150,7 @@ namespace ValriRex.Services.ClientDataService
                 // Only status 200 is success; any other code falls through to the Id -1 result.
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var res = await result.Content.ReadFromJsonAsync<FeedBrandDTO>();
-                    return res!;
+                    return (await result.Content.ReadFromJsonAsync<FeedBrandDTO>())!;
                 }
                 // Id -1 flags a failed create; callers must check it because no exception is
                 // raised.
@@ -178,8 +168,7 @@ namespace ValriRex.Services.ClientDataService
                 var result = await httpClient!.PostAsync("api/feedbrands/Update", businessObjecdt);
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var res = await result.Content.ReadFromJsonAsync<FeedBrandDTO>();
-                    return res!;
+                    return (await result.Content.ReadFromJsonAsync<FeedBrandDTO>())!;
                 }
                 // A failed update returns the caller's unchanged input, so the result alone cannot
                 // tell success from failure.

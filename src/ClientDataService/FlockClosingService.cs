@@ -25,8 +25,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/FlockClosing/Count");
-                return count;
+                return await httpClient!.GetCountAsync($"api/FlockClosing/Count");
             }
             catch (Exception ex)
             {
@@ -40,8 +39,7 @@ namespace ValriRex.Services.ClientDataService
                 // Without a state manager an empty list comes back with no server call.
                 if (stateManagment == null) return await Task.FromResult(new List<FlockClosing>());
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
-                var invoiceselect = await httpClient!.GetListAsync($"api/FlockClosing/GetAll?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/FlockClosing/GetAll?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -68,8 +66,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string query = "api/FlockClosing/GenerateByFlockCode?flockCode=" + Uri.EscapeDataString(flockCode);
-                var result = await httpClient!.GetAsync(query);
-                return result;
+                return await httpClient!.GetAsync(query);
             }
             catch (Exception ex)
             {

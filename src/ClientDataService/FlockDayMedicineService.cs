@@ -26,8 +26,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/FlockDayMedicine/Count");
-                return count;
+                return await httpClient!.GetCountAsync($"api/FlockDayMedicine/Count");
             }
             catch (Exception ex)
             {
@@ -38,8 +37,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/FlockDayMedicine/AdminCount");
-                return count;
+                return await httpClient!.GetCountAsync($"api/FlockDayMedicine/AdminCount");
             }
             catch (Exception ex)
             {
@@ -52,8 +50,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 // With no state manager this returns an empty list without calling the server.
                 if (stateManagment == null) return await Task.FromResult(new List<FlockDayMedicineDTO>());
-                var invoiceselect = await httpClient!.GetListAsync($"api/FlockDayMedicine/GetAll");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/FlockDayMedicine/GetAll");
             }
             catch (Exception ex)
             {
@@ -68,8 +65,7 @@ namespace ValriRex.Services.ClientDataService
                 if (stateManagment == null) return await Task.FromResult(new List<FlockDayMedicineDTO>());
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
                 // This route is spelled GetAllWithPaging, unlike the breed and brand services.
-                var invoiceselect = await httpClient!.GetListAsync($"api/FlockDayMedicine/GetAllWithPaging?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/FlockDayMedicine/GetAllWithPaging?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -84,8 +80,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 string param = "";
                 param += $"Id={id}";
-                var res = await httpClient!.GetAsync($"api/FlockDayMedicine/GetById?{param}");
-                return res;
+                return await httpClient!.GetAsync($"api/FlockDayMedicine/GetById?{param}");
             }
             catch (Exception ex)
             {
@@ -104,8 +99,7 @@ namespace ValriRex.Services.ClientDataService
                 // Only status 200 is success; any other code returns an object with Id -1.
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var res = await result.Content.ReadFromJsonAsync<FlockDayMedicineDTO>();
-                    return res!;
+                    return (await result.Content.ReadFromJsonAsync<FlockDayMedicineDTO>())!;
                 }
                 return new FlockDayMedicineDTO { Id = -1 };
             }
@@ -121,8 +115,7 @@ namespace ValriRex.Services.ClientDataService
                 var result = await httpClient!.PostAsync("api/FlockDayMedicine/UpdateFlockDayMedicine", businessObjecdt);
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var res = await result.Content.ReadFromJsonAsync<FlockDayMedicineDTO>();
-                    return res!;
+                    return (await result.Content.ReadFromJsonAsync<FlockDayMedicineDTO>())!;
                 }
                 // On a non-200 reply the unchanged input comes back, which looks like a successful
                 // update.

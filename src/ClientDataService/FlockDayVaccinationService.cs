@@ -26,8 +26,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/FlockDayVaccination/Count");
-                return count;
+                return await httpClient!.GetCountAsync($"api/FlockDayVaccination/Count");
             }
             catch (Exception ex)
             {
@@ -38,8 +37,7 @@ namespace ValriRex.Services.ClientDataService
         {
             try
             {
-                var count = await httpClient!.GetCountAsync($"api/FlockDayVaccination/AdminCount");
-                return count;
+                return await httpClient!.GetCountAsync($"api/FlockDayVaccination/AdminCount");
             }
             catch (Exception ex)
             {
@@ -52,8 +50,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 // Without a state manager this returns an empty list and skips the server.
                 if (stateManagment == null) return await Task.FromResult(new List<FlockDayVaccinationDTO>());
-                var invoiceselect = await httpClient!.GetListAsync($"api/FlockDayVaccination/GetAll");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/FlockDayVaccination/GetAll");
             }
             catch (Exception ex)
             {
@@ -67,8 +64,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 if (stateManagment == null) return await Task.FromResult(new List<FlockDayVaccinationDTO>());
                 var queryStringParam = pagingInvoiceParameter.ToQueryString;
-                var invoiceselect = await httpClient!.GetListAsync($"api/FlockDayVaccination/GetAllWithPaging?{queryStringParam}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/FlockDayVaccination/GetAllWithPaging?{queryStringParam}");
             }
             catch (Exception ex)
             {
@@ -83,8 +79,7 @@ namespace ValriRex.Services.ClientDataService
             {
                 string param = "";
                 param += $"Id={id}";
-                var res = await httpClient!.GetAsync($"api/FlockDayVaccination/GetById?{param}");
-                return res;
+                return await httpClient!.GetAsync($"api/FlockDayVaccination/GetById?{param}");
             }
             catch (Exception ex)
             {
@@ -101,8 +96,7 @@ namespace ValriRex.Services.ClientDataService
                 if (stateManagment == null) return await Task.FromResult(new List<FlockDayVaccinationDTO>());
                 string query = "";
                 query = query + "flockCode=" + Uri.EscapeDataString(flockCode);
-                var invoiceselect = await httpClient!.GetListAsync($"api/FlockDayVaccination/GetByFlockCode?{query}");
-                return invoiceselect;
+                return await httpClient!.GetListAsync($"api/FlockDayVaccination/GetByFlockCode?{query}");
             }
             catch (Exception ex)
             {
@@ -119,8 +113,7 @@ namespace ValriRex.Services.ClientDataService
                 // Only status 200 is success; anything else yields Id -1 rather than an exception.
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var res = await result.Content.ReadFromJsonAsync<FlockDayVaccinationDTO>();
-                    return res!;
+                    return (await result.Content.ReadFromJsonAsync<FlockDayVaccinationDTO>())!;
                 }
                 return new FlockDayVaccinationDTO { Id = -1 };
             }
@@ -136,8 +129,7 @@ namespace ValriRex.Services.ClientDataService
                 var result = await httpClient!.PostAsync("api/FlockDayVaccination/UpdateFlockDayVaccination", businessObjecdt);
                 if (result.StatusCode == HttpStatusCode.OK)
                 {
-                    var res = await result.Content.ReadFromJsonAsync<FlockDayVaccinationDTO>();
-                    return res!;
+                    return (await result.Content.ReadFromJsonAsync<FlockDayVaccinationDTO>())!;
                 }
                 // A failed update hands back the caller's own object unchanged.
                 return businessObjecdt;

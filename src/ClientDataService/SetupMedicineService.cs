@@ -181,8 +181,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string endUrl = $"Id={id}";
-                var retInvModel = await httpClient.GetAsync($"api/SetupMedicine/AdminGetById?{endUrl}");
-                return retInvModel;
+                return await httpClient.GetAsync($"api/SetupMedicine/AdminGetById?{endUrl}");
             }
             catch (Exception)
             {

@@ -178,8 +178,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string endUrl = $"Id={id}";
-                var retInvModel = await httpClient.GetAsync($"api/SetupVaccine/AdminGetById?{endUrl}");
-                return retInvModel;
+                return await httpClient.GetAsync($"api/SetupVaccine/AdminGetById?{endUrl}");
             }
             catch (Exception)
             {

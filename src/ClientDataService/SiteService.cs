@@ -124,8 +124,7 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string endUrl = $"SiteId={id}";
-                var retInvModel = await httpClient.GetAsync($"api/Site/AdminGetById?{endUrl}");
-                return retInvModel;
+                return await httpClient.GetAsync($"api/Site/AdminGetById?{endUrl}");
             }
             catch (Exception)
             {

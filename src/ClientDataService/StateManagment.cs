@@ -53,13 +53,11 @@ namespace ValriRex.Services.ClientDataService
         /// </summary>
         public async Task FetchSystemSettings()
         {
-            var backUpSystemSetting = await AuthService.GetSystemSettingAsync();
-            ApplicationConstants.ApplicationSystemSettingsModel = backUpSystemSetting;
+            ApplicationConstants.ApplicationSystemSettingsModel = await AuthService.GetSystemSettingAsync();
         }
         public async Task<CurrentUser> FetchCurrentUser()
         {
-            var user = await AuthService.CurrentUserInfo();
-            return user;
+            return await AuthService.CurrentUserInfo();
 
         }
         #endregion Methods

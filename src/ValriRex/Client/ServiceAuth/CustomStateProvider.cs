@@ -49,7 +49,6 @@ namespace ValriRex.Client.ServiceAuth
             {
                 System.Console.WriteLine(exp.Message);
             }
-            var aa = identity.Claims.Count();
 
             return await Task.FromResult(new AuthenticationState(new ClaimsPrincipal(identity)));
         }

@@ -108,8 +108,7 @@ namespace ValriRex.Client.ServiceAuth
                 ApiReturnResult responseResult = await ServerCallGetApi(apiRoute);
                 if (responseResult.IsSuccessStatusCode)
                 {
-                    long aa= await responseResult.ResponseMessage.Content.ReadFromJsonAsync<long>();
-                    return aa;
+                    return await responseResult.ResponseMessage.Content.ReadFromJsonAsync<long>();
 
 
                 }
