@@ -199,12 +199,12 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/Create";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, businessObject);
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, businessObject);
                 // Only 200 counts as success; any other status, including other 2xx codes, falls
                 // through to the empty object.
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<StandardDataPointsUserHeaderDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<StandardDataPointsUserHeaderDTO>();
                 }
                 else
                 {
@@ -230,10 +230,10 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/Update";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, businessObject);
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, businessObject);
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<StandardDataPointsUserHeaderDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<StandardDataPointsUserHeaderDTO>();
                 }
                 else
                 {

@@ -116,11 +116,11 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/InsertUpdateSubscriptionLedger";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, subscriptionLedgerDTO);
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, subscriptionLedgerDTO);
                 // Only a 200 response is read as the saved ledger.
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<SubscriptionLedgerDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<SubscriptionLedgerDTO>();
                 }
                 else
                 {

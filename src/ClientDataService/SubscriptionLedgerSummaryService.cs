@@ -116,11 +116,11 @@ namespace ValriRex.Services.ClientDataService
                 // Purchased and consumed updates share the same request and failure handling and
                 // differ only in endpoint.
                 string uri = $"{ApiAddress}/InsertUpdatePurchased";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, SubscriptionLedgerSummaryDTO);
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, SubscriptionLedgerSummaryDTO);
                 // Only a 200 status is taken as success.
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<SubscriptionLedgerSummaryDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<SubscriptionLedgerSummaryDTO>();
                 }
                 else
                 {
@@ -144,10 +144,10 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/InsertUpdateConsumed";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, SubscriptionLedgerSummaryDTO);
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, SubscriptionLedgerSummaryDTO);
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<SubscriptionLedgerSummaryDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<SubscriptionLedgerSummaryDTO>();
                 }
                 else
                 {

@@ -116,11 +116,11 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/InsertUpdateSubscriptionOption";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, subscriptionOptionDTO);
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, subscriptionOptionDTO);
                 // Only a 200 response is deserialised as the saved option.
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<SubscriptionOptionDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<SubscriptionOptionDTO>();
                 }
                 else
                 {
@@ -144,11 +144,11 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/UpdatePopularSubscriptionOption";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, subscriptionOptionDTO);
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, subscriptionOptionDTO);
                 // Only a 200 response counts as a successful popular-flag update.
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<SubscriptionOptionDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<SubscriptionOptionDTO>();
                 }
                 else
                 {

@@ -139,11 +139,11 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/InsertUpdateSubscription";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, subscriptionDTO);
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, subscriptionDTO);
                 // Status, upload file name and insert/update all treat only 200 as success.
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<SubscriptionDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<SubscriptionDTO>();
                 }
                 else
                 {
@@ -167,10 +167,10 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/UpdateSubscriptionStatus";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, subscriptionDTO);
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, subscriptionDTO);
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<SubscriptionDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<SubscriptionDTO>();
                 }
                 else
                 {
@@ -194,10 +194,10 @@ namespace ValriRex.Services.ClientDataService
             try
             {
                 string uri = $"{ApiAddress}/UpdateUploadFileName";
-                HttpResponseMessage normalDocumentHttpResponseMessage = await httpClient.PostAsync(uri, subscriptionDTO);
-                if (normalDocumentHttpResponseMessage.StatusCode == HttpStatusCode.OK)
+                HttpResponseMessage httpResponse = await httpClient.PostAsync(uri, subscriptionDTO);
+                if (httpResponse.StatusCode == HttpStatusCode.OK)
                 {
-                    return await normalDocumentHttpResponseMessage.Content.ReadFromJsonAsync<SubscriptionDTO>();
+                    return await httpResponse.Content.ReadFromJsonAsync<SubscriptionDTO>();
                 }
                 else
                 {

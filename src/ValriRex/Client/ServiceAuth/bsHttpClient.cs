@@ -334,16 +334,16 @@ namespace ValriRex.Client.ServiceAuth
 
                 var response = await API.PostAsync(apiRoute, content);
 
-                IList<ValriRex.Shared.FileUploadResult> aa = await response.Content.ReadFromJsonAsync<IList<ValriRex.Shared.FileUploadResult>>();
+                IList<ValriRex.Shared.FileUploadResult> uploadResults = await response.Content.ReadFromJsonAsync<IList<ValriRex.Shared.FileUploadResult>>();
                 // A JSON "null" body deserializes to null, and this keeps the return value
                 // non-null.
-                if (aa == null)
+                if (uploadResults == null)
                 {
-                    aa = new List<ValriRex.Shared.FileUploadResult>();
+                    uploadResults = new List<ValriRex.Shared.FileUploadResult>();
                 }
 
 
-                return aa;
+                return uploadResults;
             }
             catch (Exception exp)
             {
