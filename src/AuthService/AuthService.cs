@@ -113,7 +113,7 @@ public class AuthService : IAuthService
             {
                 // The server packs all roles into one comma-separated value, e.g. "Admin,Manager"
                 // becomes two role claims, so role checks see each role separately.
-                if (keyValue.Key == "http://schemas.microsoft.com/ws/2008/06/identity/claims/role")
+                if (keyValue.Key == ClaimTypes.Role)
                 {
                     var roles = (keyValue.Value).Split(',');
                     if (roles.Length > 0)
@@ -121,7 +121,7 @@ public class AuthService : IAuthService
                         foreach (var keyValueRole in roles)
                         {
                             claims.Add(new Claim(
-                            "http://schemas.microsoft.com/ws/2008/06/identity/claims/role", keyValueRole));
+                            ClaimTypes.Role, keyValueRole));
                         }
                     }
                 }

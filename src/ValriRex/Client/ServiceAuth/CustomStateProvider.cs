@@ -32,7 +32,7 @@ namespace ValriRex.Client.ServiceAuth
                     // The first claim uses the standard name claim type, so
                     // ClaimsPrincipal.Identity.Name resolves to the user name. Duplicate keys in
                     // Claims become duplicate claims.
-                    var claims = new[] { new Claim("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name", _currentUser.UserName) }.Concat(_currentUser.Claims.Select(c => new Claim(c.Key, c.Value)));
+                    var claims = new[] { new Claim(ClaimTypes.Name, _currentUser.UserName) }.Concat(_currentUser.Claims.Select(c => new Claim(c.Key, c.Value)));
 
                     // Passing an authentication type makes IsAuthenticated true; the parameterless
                     // identity above stays anonymous.
@@ -60,7 +60,7 @@ namespace ValriRex.Client.ServiceAuth
                 var state = await GetCurrentUser();
                 if (state.IsAuthenticated)
                 {
-                    var claims = new[] { new Claim("http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name", _currentUser.UserName) }.Concat(_currentUser.Claims.Select(c => new Claim(c.Key, c.Value)));
+                    var claims = new[] { new Claim(ClaimTypes.Name, _currentUser.UserName) }.Concat(_currentUser.Claims.Select(c => new Claim(c.Key, c.Value)));
 
                     identity = new ClaimsIdentity(claims, "Server authentication");
 
